@@ -243,6 +243,7 @@ public class UIManager : MonoBehaviour
                             Handheld.Vibrate();
                             IsWrong = true;
                             CalculateTime -= 2;
+                            IsFirstClick = false;
                             IPress = 0;
                         }
                     }
