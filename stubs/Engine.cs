@@ -143,7 +143,7 @@ namespace UnityEngine
     public static class Application
     {
         // The host stops once this is set.
-        public static bool HasQuit { get; private set; }
+        public static bool HasQuit { get; set; }
 
         public static void Quit() => HasQuit = true;
     }
