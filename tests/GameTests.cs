@@ -37,6 +37,15 @@ public abstract class Round
         Host.Run("wait 14");
     }
 
+    // Runs frames until the time runs out and the game-over panel shows.
+    protected static void RunUntilGameOver(UIManager ui)
+    {
+        while (!ui.MathOver.activeInHierarchy)
+        {
+            Engine.Frame(Host.Step);
+        }
+    }
+
     // The answer to the question on screen.
     protected static int Shown(UIManager ui)
     {
@@ -140,10 +149,7 @@ public class JobTests : Round
         Assert.InRange(ui.CalculateTime, 6.8f, 7f);
         Assert.Equal(ui.CalculateTime, ui.TimerBar.value);
         Host.Run(ui.AnswerString);
-        while (!ui.MathOver.activeInHierarchy)
-        {
-            Engine.Frame(Host.Step);
-        }
+        RunUntilGameOver(ui);
         Assert.Equal(0, ui.TimerBar.value);
         Assert.InRange(ui.GameTime, 5f, 6f);
         Assert.Equal((147 + (int)ui.GameTime).ToString(), ui.ScoreT.text);
@@ -277,10 +283,7 @@ public class RuleTests : Round
         var ui = Play();
         Host.Run(ui.AnswerString);
         Assert.InRange(ui.CalculateTime, 9.5f, 10f);
-        while (!ui.MathOver.activeInHierarchy)
-        {
-            Engine.Frame(Host.Step);
-        }
+        RunUntilGameOver(ui);
         Host.Run("restart");
         Host.Run("quit");
         Assert.Same(ui, UI);
