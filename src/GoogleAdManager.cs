@@ -54,12 +54,25 @@ public class GoogleAdManager : MonoBehaviour
     {
         string adUnitId = BannerID;
 
+        // Remove the previous banner before creating its replacement.
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         // Create a banner at the bottom of the screen.
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
         // Load the banner with the request.
         bannerView.LoadAd(request);
+    }
+
+    void OnDestroy()
+    {
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
     }
 
     public void RequestInterstitalAd()

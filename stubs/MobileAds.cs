@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no ad network is reached; it
-// prints what it is asked to show.
+// prints what it is asked to show and to remove.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -35,6 +35,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Console.WriteLine($"{size} ad {unit} at the {position}");
+
+        public void Destroy() => Console.WriteLine($"{size} ad {unit} removed");
     }
 
     public class InterstitialAd

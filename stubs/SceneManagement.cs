@@ -1,7 +1,9 @@
 // Stand-in for the engine's scene loading (UnityEngine.SceneManagement): the host registers how each
-// scene is built, and a load asked for during a frame is carried out at the end of that frame.
+// scene is built, and a load asked for during a frame is carried out at the end of that frame, after
+// OnDestroy on the old scene's scripts.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
@@ -21,6 +23,10 @@ namespace UnityEngine.SceneManagement
             if (pending is int index)
             {
                 pending = null;
+                foreach (var script in Engine.Objects.SelectMany(o => o.components).OfType<MonoBehaviour>())
+                {
+                    script.Call("OnDestroy");
+                }
                 Engine.Objects.Clear();
                 ActiveScene = index;
                 scenes[index]();

@@ -190,6 +190,10 @@ public class JobTests : Round
         Assert.Equal(1, Banners());
         Host.Run("wait 0.2");
         Assert.Equal(2, Banners());
+        int Removed() => output.ToString().Split('\n').Count(line => line.StartsWith("Banner ad banner-unit removed"));
+        Assert.Equal(1, Removed());
+        Host.Load(1);
+        Assert.Equal(2, Removed());
     }
 
     [Fact]
