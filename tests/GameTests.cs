@@ -186,14 +186,15 @@ public class JobTests : Round
         Host.Load(1);
         Host.Run("wait 29.9");
         Assert.Contains("Mobile Ads initialised for app-id", output.ToString());
-        int Banners() => output.ToString().Split('\n').Count(line => line.StartsWith("Banner ad banner-unit at the Bottom"));
-        Assert.Equal(1, Banners());
+        int Lines(string start) => output.ToString().Split('\n').Count(line => line.StartsWith(start));
+        Assert.Equal(1, Lines("Banner ad banner-unit at the Bottom"));
+        // Loading this scene removed the banner of any scene an earlier test left.
+        int removed = Lines("Banner ad banner-unit removed");
         Host.Run("wait 0.2");
-        Assert.Equal(2, Banners());
-        int Removed() => output.ToString().Split('\n').Count(line => line.StartsWith("Banner ad banner-unit removed"));
-        Assert.Equal(1, Removed());
+        Assert.Equal(2, Lines("Banner ad banner-unit at the Bottom"));
+        Assert.Equal(removed + 1, Lines("Banner ad banner-unit removed"));
         Host.Load(1);
-        Assert.Equal(2, Removed());
+        Assert.Equal(removed + 2, Lines("Banner ad banner-unit removed"));
     }
 
     [Fact]
