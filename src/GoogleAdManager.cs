@@ -22,10 +22,9 @@ public class GoogleAdManager : MonoBehaviour
         // ResetTime keeps the inspector value of NextBannerTime, so the countdown can restart from
         // it after each refresh.
         ResetTime = NextBannerTime;
-        string appId = AppID;
         // Uses the App ID set in the inspector. The ad requests made just below rely on this
         // initialisation.
-        MobileAds.Initialize(appId);
+        MobileAds.Initialize(AppID);
         RequestBannerAd();
         RequestInterstitalAd();
         StartCoroutine("IUpdate");
@@ -52,15 +51,13 @@ public class GoogleAdManager : MonoBehaviour
 
     public void RequestBannerAd() 
     {
-        string adUnitId = BannerID;
-
         // Remove the previous banner before creating its replacement.
         if (bannerView != null)
         {
             bannerView.Destroy();
         }
         // Create a banner at the bottom of the screen.
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        bannerView = new BannerView(BannerID, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
         // Load the banner with the request.
@@ -77,9 +74,7 @@ public class GoogleAdManager : MonoBehaviour
 
     public void RequestInterstitalAd()
     {
-        string adUnitId = InterstitialID;
-
-        Interstitial = new InterstitialAd(adUnitId);
+        Interstitial = new InterstitialAd(InterstitialID);
 
         AdRequest request = new AdRequest.Builder().Build();
 
